@@ -1,0 +1,14 @@
+// Stand-in for the title scene file (scene 0): the objects and wiring StartManager looks up.
+using UnityEngine;
+
+public static class TitleScene
+{
+	public static void Build()
+	{
+		SceneBuilder.Add<Camera>("Main Camera").tag = "MainCamera";
+		StartManager start = SceneBuilder.Add<StartManager>("StartManager");
+		start.loading = SceneBuilder.Make("UI Root/Loading");
+		start.progress = SceneBuilder.Add<UIProgressBar>("UI Root/Loading/Progress");
+		start.loadingLabel = SceneBuilder.Label("UI Root/Loading/Label", "");
+	}
+}
