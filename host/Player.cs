@@ -77,7 +77,10 @@ public static class Player
 		string[] words = args.Split(' ', 2);
 		string[] target = words[0].Split('.');
 		Component component = FindComponent(null, target[0]);
-		UIInput input = (UIInput)component.GetType().GetField(target[1]).GetValue(component);
+		FieldInfo field = component.GetType().GetField(target[1]);
+		if (field == null)
+			throw new Exception("no field " + words[0]);
+		UIInput input = (UIInput)field.GetValue(component);
 		input.value = words.Length > 1 ? words[1] : string.Empty;
 		Engine.Step(FRAME);
 	}
@@ -155,7 +158,7 @@ public static class Player
 		Input.SetTouches();
 	}
 
-	// 보이는 오브젝트들과 그 글자, 스프라이트, 진행바
+	// 보이는 오브젝트들과 그 글자, 스프라이트, 진행바 (보일 것이 없는 가지는 생략)
 	public static string Screen()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -164,25 +167,29 @@ public static class Player
 		return sb.ToString();
 	}
 
-	static void Print(StringBuilder sb, Transform t, int depth)
+	static bool Print(StringBuilder sb, Transform t, int depth)
 	{
 		if (!t.gameObject.activeSelf)
-			return;
-		sb.Append(' ', depth * 2).Append(t.name);
+			return false;
+		StringBuilder own = new StringBuilder();
 		UILabel label = t.GetComponent<UILabel>();
 		if (label != null && !string.IsNullOrEmpty(label.text))
-			sb.Append(": \"").Append(label.text.Replace("\r", "").Replace("\n", "\\n")).Append('"');
+			own.Append(": \"").Append(label.text.Replace("\r", "").Replace("\n", "\\n")).Append('"');
 		tk2dTextMesh mesh = t.GetComponent<tk2dTextMesh>();
 		if (mesh != null && !string.IsNullOrEmpty(mesh.text))
-			sb.Append(": \"").Append(mesh.text).Append('"');
+			own.Append(": \"").Append(mesh.text).Append('"');
 		UISprite sprite = t.GetComponent<UISprite>();
 		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
-			sb.Append(" [").Append(sprite.spriteName).Append(']');
+			own.Append(" [").Append(sprite.spriteName).Append(']');
 		UIProgressBar bar = t.GetComponent<UIProgressBar>();
 		if (bar != null)
-			sb.Append(" (").Append(Mathf.RoundToInt(bar.value * 100)).Append("%)");
-		sb.Append('\n');
+			own.Append(" (").Append(Mathf.RoundToInt(bar.value * 100)).Append("%)");
+		StringBuilder children = new StringBuilder();
+		bool any = own.Length > 0;
 		foreach (Transform child in t)
-			Print(sb, child, depth + 1);
+			any |= Print(children, child, depth + 1);
+		if (any)
+			sb.Append(' ', depth * 2).Append(t.name).Append(own).Append('\n').Append(children);
+		return any;
 	}
 }

@@ -57,6 +57,7 @@ public class AdsManager : SingletonMono<AdsManager> {
                 } else {
                     DataManager.Instance.IncreaseAsset(rewardType, 300, AssetGainReason.AD2View);
                 }                
+                WWWManager.Instance.ADLog(rewardType);
                 break;
 
             // 광고 보기 스킵

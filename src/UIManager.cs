@@ -20,29 +20,104 @@ public class UIManager : SingletonMono<UIManager>
 	public Image portraitOpponent;
 	public UILabel opponentName;
 	public UIFont jpnFont;
+	// 전투 UI
+	public UILabel goldText;
+	public UILabel jewelText;
+	public UILabel heartText;
+	public UILabel clearBonusText;
+	public GameObject eventPopup;
+	public GameObject gameOverPopup;
+	public int selectedCharacterButtonIndex;
+	public LayerType uiCameraEventMask = LayerType.UI;
 
 	public void Init()
 	{
+		UpdateAssetText();
+		PopupCharacter.Instance.Init(); Inventory.Instance.Init();
 	}
 
+	// 클리어 보상을 보여주고, 슬롯의 캐릭터들에게 보너스 전투력을 준다
 	public void ShowClearBonus(int battlePower, AssetType assetType, int amount)
 	{
+		for (int i = 0; i < Global.MAX_CHARACTER_SLOT; i++)
+		{
+			CharacterData data = Singleton<DataManager>.Instance.GetCharacterData(i);
+			if (data != null)
+				data.bonusAttackPower += battlePower;
+		}
+		SingletonMono<UnitManager>.Instance.UpdateUnitsData();
+
+		string text = Locale.Text("Stage Clear Reward") + "\n" + Locale.Text(assetType.ToString()) + " +" + amount;
+		if (battlePower > 0)
+			text += "\n" + Locale.Text("Bonus Power") + " +" + battlePower;
+		clearBonusText.text = text;
+		clearBonusText.gameObject.SetActive(true);
+		CancelInvoke("HideClearBonus");
+		Invoke("HideClearBonus", 2f);
 	}
 
+	void HideClearBonus()
+	{
+		clearBonusText.gameObject.SetActive(false);
+	}
+
+	// 10 스테이지마다 뜨는 팝업, 3초 뒤 닫힌다
 	public void ShowEventPopup()
 	{
+		SetText(eventPopup, "Text", Locale.Text("Daily Quest"));
+		PopupAnimation(eventPopup, PopupAnimationType.Open, 0f);
+		PopupAnimation(eventPopup, PopupAnimationType.Close, 3f);
 	}
 
 	public void ShowPopup(PopupType popupType)
 	{
+		GameManager gm = SingletonMono<GameManager>.Instance;
+		DataManager data = Singleton<DataManager>.Instance;
+		// 팝업이 뜨기 전에 다시 시작했으면 띄우지 않는다
+		if (gm.isGameOver == false)
+			return;
+		SetText(gameOverPopup, "Title", Locale.Text("Restart"));
+		SetText(gameOverPopup, "Message", Locale.Text("Unfortunately you are annihilated.\r\nWhat do you want to do?"));
+		SetText(gameOverPopup, "Restart/Label", string.Format(Locale.Text(DictStringType.Restart), data.userData.GetRestartStage()));
+		SetText(gameOverPopup, "Revive/Label", Locale.Text("Start again from the first stage"));
+		SetText(gameOverPopup, "Count", string.Empty);
+		gameOverPopup.transform.Find("Revive").GetComponent<UIButton>().isEnabled = gm.CanRevive();
+		PopupAnimation(gameOverPopup, PopupAnimationType.Open, 0f);
+
+		if (data.IsAutoRestart() || (data.IsAutoRevive() && gm.CanRevive()))
+			StartCoroutine(coAutoRestart(data.IsAutoRestart()));
+	}
+
+	// 자동 재시작/부활: GetRestartCount초를 센 뒤 (그 사이 버튼을 누르지 않았으면)
+	IEnumerator coAutoRestart(bool restart)
+	{
+		GameManager gm = SingletonMono<GameManager>.Instance;
+		for (int i = DataManager.GetRestartCount(); i > 0; i--)
+		{
+			SetText(gameOverPopup, "Count", i.ToString());
+			yield return new WaitForSeconds(1f);
+			if (gm.isGameOver == false)
+				yield break;
+		}
+		if (restart)
+			gm.DoRestart();
+		else
+			gm.DoRevive();
+	}
+
+	static void SetText(GameObject parent, string path, string text)
+	{
+		parent.transform.Find(path).GetComponent<UILabel>().text = text;
 	}
 
 	public void ShowConfirmPopup(ConfirmPopupType confirmPopupType)
 	{
+		SingletonMono<ConfirmPopup>.Instance.Show(confirmPopupType);
 	}
 
 	public void SetUICameraEventMask(LayerType layer)
 	{
+		uiCameraEventMask = layer;
 	}
 
 	public void SetPvPButtonsEnable()
@@ -51,20 +126,53 @@ public class UIManager : SingletonMono<UIManager>
 
 	public void UpdateAssetText()
 	{
+		DataManager data = Singleton<DataManager>.Instance;
+		goldText.text = data.GetAsset(AssetType.Gold).ToString();
+		jewelText.text = data.GetAsset(AssetType.Jewel).ToString();
+		heartText.text = data.GetAsset(AssetType.Heart).ToString();
 	}
 
 	public int GetSelectedCharacterButtonIndex()
 	{
-		return 0;
+		return selectedCharacterButtonIndex;
 	}
 
 	public bool IsExistActivePopup()
 	{
-		return false;
+		return GetActivePopup() != null;
 	}
 
+	// 맨 위 (나중에 놓인) 켜진 팝업 컨테이너
+	static Transform GetActivePopup()
+	{
+		Transform popups = GameObject.Find("UI Root/Popup").transform;
+		for (int i = popups.childCount - 1; i >= 0; i--)
+			if (popups.GetChild(i).gameObject.activeSelf)
+				return popups.GetChild(i);
+		return null;
+	}
+
+	// 맨 위 팝업을 그 팝업의 닫기 버튼처럼 닫는다 (확인 팝업은 취소)
 	public void CloseActivePopup()
 	{
+		Transform top = GetActivePopup();
+		if (top == null)
+			return;
+		PopupDoUpgrade doUpgrade = top.GetComponentInChildren<PopupDoUpgrade>();
+		if (top.GetComponent<ConfirmPopup>() != null)
+			top.GetComponent<ConfirmPopup>().OnClickCancel();
+		else if (top.GetComponent<PopupContact>() != null)
+			top.GetComponent<PopupContact>().Close();
+		else if (top.GetComponent<PopupCharacter>() != null)
+			top.GetComponent<PopupCharacter>().Close();
+		else if (doUpgrade != null)
+		{
+			// 강화가 끝나기 전에는 닫기 버튼이 꺼져 있다
+			if (doUpgrade.button.isEnabled)
+				doUpgrade.OnClickClose();
+		}
+		else
+			PopupAnimation(top.Find("Popup").gameObject, PopupAnimationType.Close, 0f);
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,16 +6,97 @@ using UnityEngine;
 /// </summary>
 public class UnitManager : SingletonMono<UnitManager>
 {
+	public Transform unitContainer;
+	public List<Unit> units = new List<Unit>();
+
 	public void Init()
 	{
+		SingletonMono<GameManager>.Instance.isGameOver = false;
+		DoRestart();
 	}
 
+	// 슬롯의 아군과 현재 스테이지의 적을 새로 배치한다
 	public void DoRestart()
 	{
+		UIManager ui = SingletonMono<UIManager>.Instance;
+		if (ui.gameOverPopup != null && ui.gameOverPopup.activeInHierarchy)
+			ui.PopupAnimation(ui.gameOverPopup, PopupAnimationType.Close, 0f);
+
+		Clear();
+		DataManager data = Singleton<DataManager>.Instance;
+		for (int i = 0; i < Global.MAX_CHARACTER_SLOT; i++)
+		{
+			SlotData slot = data.userData.characterSlot[i];
+			if (slot == null || slot.allocatedUnitID == UnitID.NONE)
+				continue;
+			Unit unit = Spawn(slot.allocatedUnitID.ToString(), UnitTeam.Ally, i);
+			unit.unitID = slot.allocatedUnitID;
+			data.SetUnitData(unit);
+		}
+		SpawnEnemies();
+	}
+
+	Unit Spawn(string name, UnitTeam team, int index)
+	{
+		GameObject go = Util.CreateGameObject(GamePrefabType.Unit, name);
+		go.transform.parent = unitContainer;
+		float x = 2 + index / 4;
+		go.transform.position = new Vector3(team == UnitTeam.Ally ? -x : x, 1.5f - index % 4, 0);
+		Unit unit = go.AddComponent<Unit>();
+		unit.unitTeam = team;
+		units.Add(unit);
+		return unit;
+	}
+
+	// 스테이지 적: 스테이지가 오를수록 강해진다, 스킬은 SkillManager의 스테이지 스킬
+	void SpawnEnemies()
+	{
+		int stage = SingletonMono<GameManager>.Instance.stage;
+		for (int i = 0; i < Singleton<DataManager>.Instance.GetToSpawnEnemyCount(); i++)
+		{
+			Unit unit = Spawn("Monster" + (i + 1), UnitTeam.Enemy, i);
+			unit.SetMaxHP(Mathf.CeilToInt(4 + 2 * Mathf.Pow(stage, 1.2f)));
+			unit.SetAttack(2 + stage / 5);
+			unit.SetDefence(stage / 5);
+			unit.sumTimeAttack = Random.Range(0, unit.attackSpeed);
+			unit.skills = new List<Skill>();
+			foreach (SkillType type in SkillManager.GetSkillList((UnitClass)(i % 3), UnitType.Dealer, true))
+			{
+				Skill skill = SkillManager.GetSkill(type);
+				skill.targetDamage = 1 + stage / 50;
+				skill.sumCoolTime = skill.coolTime / 2;
+				unit.skills.Add(skill);
+			}
+		}
+	}
+
+	void Update()
+	{
+		GameManager gm = SingletonMono<GameManager>.Instance;
+		if (gm.isGameOver || gm.isPauseBattle || gm.isPvPMode)
+			return;
+
+		units.RemoveAll(u => u == null || u.hp <= 0);
+		if (units.Exists(u => u.unitTeam == UnitTeam.Ally) == false)
+		{
+			gm.GameOver();
+		}
+		else if (units.Exists(u => u.unitTeam == UnitTeam.Enemy) == false)
+		{
+			// 클리어 보상 아이템 (인벤토리가 차면 없음)
+			SingletonMono<Inventory>.Instance.AddItem(Singleton<ItemData>.Instance.GetRandomItem());
+			gm.ClearStage();
+			SpawnEnemies();
+		}
 	}
 
 	public void Clear()
 	{
+		foreach (Unit unit in units)
+			if (unit != null)
+				Destroy(unit.gameObject);
+		units.Clear();
+		SingletonMono<CombatTextManager>.Instance.Clear();
 	}
 
 	public void InitPvP()
@@ -23,5 +105,8 @@ public class UnitManager : SingletonMono<UnitManager>
 
 	public void UpdateUnitsData()
 	{
+		foreach (Unit unit in units)
+			if (unit != null && unit.hp > 0 && unit.unitTeam == UnitTeam.Ally)
+				Singleton<DataManager>.Instance.UpdateUnitData(unit);
 	}
 }

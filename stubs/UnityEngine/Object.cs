@@ -81,7 +81,7 @@ namespace UnityEngine
 		static GameObject Copy(GameObject src, Dictionary<Object, Object> map)
 		{
 			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
-			go.SetActiveQuiet(src.activeSelf && !src.isPrefab);
+			go.SetActiveQuiet(src.activeSelf);
 			map[src] = go;
 			Transform s = src.transform, t = go.transform;
 			map[s] = t;
