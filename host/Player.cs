@@ -56,11 +56,10 @@ public static class Player
 	// click [path] Component.Method [arg]: 그 메서드에 연결된 버튼을 누른 것과 같다 (NGUI OnClick)
 	public static void Click(string args)
 	{
+		// Component.Method 앞은 모두 경로 (공백이 들어갈 수 있다: "UI Root/...")
 		string[] words = args.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		int i = 0;
-		string path = null;
-		if (!words[0].Contains('.') || words[0].Contains('/'))
-			path = words[i++];
+		int i = Array.FindIndex(words, w => System.Text.RegularExpressions.Regex.IsMatch(w, @"^\w+\.\w+$"));
+		string path = i > 0 ? string.Join(" ", words, 0, i) : null;
 		string[] target = words[i++].Split('.');
 		string arg = i < words.Length ? string.Join(" ", words.Skip(i)) : null;
 

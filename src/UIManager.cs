@@ -19,6 +19,7 @@ public class UIManager : SingletonMono<UIManager>
 	public Image portraitAlly;
 	public Image portraitOpponent;
 	public UILabel opponentName;
+	public PvPMenuItem[] pvpItems;
 	public UIFont jpnFont;
 	// 전투 UI
 	public UILabel goldText;
@@ -120,8 +121,11 @@ public class UIManager : SingletonMono<UIManager>
 		uiCameraEventMask = layer;
 	}
 
-	public void SetPvPButtonsEnable()
+	// PvP 메뉴의 검색 버튼들을 켠다 (검색하는 동안은 false로 끈다)
+	public void SetPvPButtonsEnable(bool enable = true)
 	{
+		foreach (PvPMenuItem item in pvpItems)
+			item.button.isEnabled = enable;
 	}
 
 	public void UpdateAssetText()

@@ -21,6 +21,7 @@ public class Unit : MonoBehaviour
 	int attack;
 	int defence;
 	float criticalRate = 1f;
+	const float REGEN_TIME = 5f;
 	float sumRegen;
 	Unit target;
 	// FactorValueType별 남은 버프 시간과 값
@@ -76,12 +77,11 @@ public class Unit : MonoBehaviour
 		for (int i = 0; i < buffTime.Length; i++)
 			buffTime[i] -= dt;
 
-		// 재생력: 초당 hpRegen
-		sumRegen += hpRegen * dt;
-		if (sumRegen >= 1)
+		// 재생력: REGEN_TIME초마다 hpRegen
+		if ((sumRegen += dt) >= REGEN_TIME)
 		{
-			hp = Mathf.Min(maxHp, hp + (int)sumRegen);
-			sumRegen -= (int)sumRegen;
+			hp = Mathf.Min(maxHp, hp + hpRegen);
+			sumRegen = 0;
 		}
 
 		if (skills != null)

@@ -8,6 +8,8 @@ public class UnitManager : SingletonMono<UnitManager>
 {
 	public Transform unitContainer;
 	public List<Unit> units = new List<Unit>();
+	const float WAVE_TIME = 3f;
+	float waveTime;
 
 	public void Init()
 	{
@@ -33,7 +35,7 @@ public class UnitManager : SingletonMono<UnitManager>
 			unit.unitID = slot.allocatedUnitID;
 			data.SetUnitData(unit);
 		}
-		SpawnEnemies();
+		waveTime = WAVE_TIME;
 	}
 
 	Unit Spawn(string name, UnitTeam team, int index)
@@ -55,7 +57,7 @@ public class UnitManager : SingletonMono<UnitManager>
 		for (int i = 0; i < Singleton<DataManager>.Instance.GetToSpawnEnemyCount(); i++)
 		{
 			Unit unit = Spawn("Monster" + (i + 1), UnitTeam.Enemy, i);
-			unit.SetMaxHP(Mathf.CeilToInt(4 + 2 * Mathf.Pow(stage, 1.2f)));
+			unit.SetMaxHP(Mathf.CeilToInt(16 + 6 * Mathf.Pow(stage, 1.2f)));
 			unit.SetAttack(2 + stage / 5);
 			unit.SetDefence(stage / 5);
 			unit.sumTimeAttack = Random.Range(0, unit.attackSpeed);
@@ -73,8 +75,17 @@ public class UnitManager : SingletonMono<UnitManager>
 	void Update()
 	{
 		GameManager gm = SingletonMono<GameManager>.Instance;
+		if (gm.isPvPMode && !gm.isPauseBattle) UpdatePvP(gm);
 		if (gm.isGameOver || gm.isPauseBattle || gm.isPvPMode)
 			return;
+
+		// 적 웨이브는 WAVE_TIME초 뒤에 나온다 (클리어 보상을 보여주는 동안)
+		if (waveTime > 0)
+		{
+			if ((waveTime -= GameManager.GetDeltaTime()) <= 0)
+				SpawnEnemies();
+			return;
+		}
 
 		units.RemoveAll(u => u == null || u.hp <= 0);
 		if (units.Exists(u => u.unitTeam == UnitTeam.Ally) == false)
@@ -86,7 +97,7 @@ public class UnitManager : SingletonMono<UnitManager>
 			// 클리어 보상 아이템 (인벤토리가 차면 없음)
 			SingletonMono<Inventory>.Instance.AddItem(Singleton<ItemData>.Instance.GetRandomItem());
 			gm.ClearStage();
-			SpawnEnemies();
+			waveTime = WAVE_TIME;
 		}
 	}
 
@@ -99,8 +110,40 @@ public class UnitManager : SingletonMono<UnitManager>
 		SingletonMono<CombatTextManager>.Instance.Clear();
 	}
 
+	bool pvpOver;
+
+	// PvP: 내 슬롯의 캐릭터들 대 상대 슬롯의 캐릭터들 (GetMaxPvPUnitCount까지), 스킬은 각자의 CharacterData
 	public void InitPvP()
 	{
+		DataManager data = Singleton<DataManager>.Instance;
+		int max = data.GetMaxPvPUnitCount(SingletonMono<GameManager>.Instance.pvpType);
+		pvpOver = false;
+		SpawnTeam(data.userData, UnitTeam.Ally, max);
+		SpawnTeam(data.opponentUserData, UnitTeam.Enemy, Mathf.Min(max, data.GetToSpawnOppenentCount()));
+	}
+
+	void SpawnTeam(UserData user, UnitTeam team, int count)
+	{
+		for (int i = 0, n = 0; i < Global.MAX_CHARACTER_SLOT && n < count; i++)
+		{
+			SlotData slot = user.characterSlot[i];
+			if (slot == null || slot.allocatedUnitID == UnitID.NONE)
+				continue;
+			Unit unit = Spawn(slot.allocatedUnitID.ToString(), team, n++);
+			unit.unitID = slot.allocatedUnitID;
+			Singleton<DataManager>.Instance.SetUnitData(unit, team == UnitTeam.Ally);
+		}
+	}
+
+	// 한 팀이 전멸하면 한 번만 PvPOver (남은 팀이 이긴다, 둘 다 전멸이면 패배)
+	void UpdatePvP(GameManager gm)
+	{
+		units.RemoveAll(u => u == null || u.hp <= 0);
+		bool ally = units.Exists(u => u.unitTeam == UnitTeam.Ally);
+		if (pvpOver || (ally && units.Exists(u => u.unitTeam == UnitTeam.Enemy)))
+			return;
+		pvpOver = true;
+		gm.PvPOver(ally ? UnitTeam.Ally : UnitTeam.Enemy);
 	}
 
 	public void UpdateUnitsData()

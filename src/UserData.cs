@@ -54,6 +54,8 @@ public class UserData
 	public List<ItemInfo> inventoryList = new List<ItemInfo>();
 	// PvP 종류(PvPType 순서)마다의 팀 (PvP3Data, PvP5Data, PvP8Data)
 	public List<UnitID>[] pvpTeam = { new List<UnitID>(), new List<UnitID>(), new List<UnitID>() };
+	// PvP 종류마다의 승, 패 (PvP*Data의 끝에 [승, 패]로 붙는다)
+	public int[] pvpWin = new int[3], pvpLose = new int[3];
 
 	// 저장할 변경이 있으면 SAVE_INTERVAL 초(게임 시간)마다 저장
 	const float SAVE_INTERVAL = 30f;
@@ -67,10 +69,10 @@ public class UserData
 
 	#region server strings
 	// 서버 행의 문자열들 (JSON, 빈 문자열은 새 유저):
-	// slotData ["Duran","Klein","Kaishu","NONE",..] 슬롯마다 UnitID, charData ["Duran",..] 보유 캐릭터,
+	// slotData ["Duran","Klein","Kaishu","NONE",..] 슬롯마다 UnitID, charData {"Duran":0,..} 보유 캐릭터와 보너스 전투력,
 	// skillLevelData {"Duran":[1,0,0,0]} skillList 순서의 레벨, statLevelData {"Duran":[0,..]} StatType 순서의 강화 레벨,
 	// charInventoryData {"Duran":[["Sword1",1]]} 장착 아이템, gameInventoryData [["Wood1",5],..] 빈 칸 없이 인벤토리,
-	// 아이템은 [ItemID, GetCount()], PvP3Data/PvP5Data/PvP8Data ["Duran",..] PvP 팀,
+	// 아이템은 [ItemID, GetCount()], PvP3Data/PvP5Data/PvP8Data ["Duran",..,[승,패]] PvP 팀과 전적,
 	// storeItemData [{"No":1,"ItemBuffType":"3","FinishDate":".."}] 또는 "null"
 	public void SetData()
 	{
@@ -83,7 +85,9 @@ public class UserData
 			CharacterData data = CharacterData.Create((UnitID)id);
 			string key = data.unitID.ToString();
 			// 새 유저는 클래스마다 첫 캐릭터 (Duran, Klein, Kaishu)를 가진다
-			data.purchased = owned == null ? id <= 3 : IDs(owned).Contains(data.unitID);
+			data.purchased = owned == null ? id <= 3 : owned.ContainsKey(key);
+			if (owned != null && data.purchased)
+				data.bonusAttackPower = (int)owned[key];
 			bool saved = skills != null && skills.ContainsKey(key);
 			for (int i = 0; i < data.skillList.Count; i++)
 				data.skillList[i].level = saved && i < skills[key].Count ? (int)skills[key][i] : (i == 0 ? 1 : 0);
@@ -101,7 +105,16 @@ public class UserData
 			characterSlot[i] = new SlotData { allocatedUnitID = id };
 		}
 
-		pvpTeam = new List<UnitID>[] { IDs(Parse(PvP3Data)), IDs(Parse(PvP5Data)), IDs(Parse(PvP8Data)) };
+		string[] pvpData = { PvP3Data, PvP5Data, PvP8Data };
+		for (int t = 0; t < pvpData.Length; t++)
+		{
+			JsonData d = Parse(pvpData[t]);
+			pvpTeam[t] = IDs(d);
+			JsonData record = d != null && d.Count > 0 && d[d.Count - 1].IsArray ? d[d.Count - 1] : null;
+			pvpWin[t] = record == null ? 0 : (int)record[0];
+			pvpLose[t] = record == null ? 0 : (int)record[1];
+		}
+		UpdatePvPPower();
 
 		inventoryList = Items(items);
 		while (inventoryList.Count < GetInventorySlotCount())
@@ -139,7 +152,8 @@ public class UserData
 	{
 		List<UnitID> ids = new List<UnitID>();
 		for (int i = 0; array != null && i < array.Count; i++)
-			ids.Add((UnitID)Enum.Parse(typeof(UnitID), (string)array[i]));
+			if (array[i].IsString)
+				ids.Add((UnitID)Enum.Parse(typeof(UnitID), (string)array[i]));
 		return ids;
 	}
 
@@ -177,7 +191,7 @@ public class UserData
 	// 저장할 문자열을 만든다 (보유 캐릭터의 것만)
 	void ToStrings()
 	{
-		List<UnitID> owned = new List<UnitID>();
+		Dictionary<string, int> owned = new Dictionary<string, int>();
 		Dictionary<string, int[]> skills = new Dictionary<string, int[]>(), stats = new Dictionary<string, int[]>();
 		Dictionary<string, List<object>> equips = new Dictionary<string, List<object>>();
 		foreach (CharacterData data in characterDataList)
@@ -185,7 +199,7 @@ public class UserData
 			if (!data.purchased)
 				continue;
 			string key = data.unitID.ToString();
-			owned.Add(data.unitID);
+			owned[key] = data.bonusAttackPower;
 			skills[key] = data.skillList.ConvertAll(s => s.level).ToArray();
 			stats[key] = data.UpgradeLevel;
 			List<object> items = ItemsJson(data.itemInfo);
@@ -193,14 +207,41 @@ public class UserData
 				equips[key] = items;
 		}
 		slotData = IDsJson(Array.ConvertAll(characterSlot, s => s == null ? UnitID.NONE : s.allocatedUnitID));
-		charData = IDsJson(owned);
+		charData = JsonMapper.ToJson(owned);
 		skillLevelData = JsonMapper.ToJson(skills);
 		statLevelData = JsonMapper.ToJson(stats);
 		charInventoryData = JsonMapper.ToJson(equips);
 		gameInventoryData = JsonMapper.ToJson(ItemsJson(inventoryList));
-		PvP3Data = IDsJson(pvpTeam[(int)PvPType.PVP3]);
-		PvP5Data = IDsJson(pvpTeam[(int)PvPType.PVP5]);
-		PvP8Data = IDsJson(pvpTeam[(int)PvPType.PVP8]);
+		PvP3Data = PvPJson(PvPType.PVP3);
+		PvP5Data = PvPJson(PvPType.PVP5);
+		PvP8Data = PvPJson(PvPType.PVP8);
+		UpdatePvPPower();
+	}
+
+	string PvPJson(PvPType t)
+	{
+		List<object> list = pvpTeam[(int)t].ConvertAll(id => (object)id.ToString());
+		list.Add(new[] { pvpWin[(int)t], pvpLose[(int)t] });
+		return JsonMapper.ToJson(list);
+	}
+
+	// PvP 전투력: 슬롯 앞쪽 GetMaxPvPUnitCount명의 공격력 + 체력 (강화와 장비의 스탯 공식)
+	void UpdatePvPPower()
+	{
+		int[] power = new int[3];
+		for (int t = 0; t < power.Length; t++)
+		{
+			int n = Singleton<DataManager>.Instance.GetMaxPvPUnitCount((PvPType)t);
+			foreach (SlotData slot in characterSlot)
+			{
+				CharacterData data = slot == null ? null : characterDataList.Find(c => c.unitID == slot.allocatedUnitID);
+				if (data != null && n-- > 0)
+					power[t] += DataManager.GetStatValue(StatType.Attack, data) + DataManager.GetStatValue(StatType.Vitility, data);
+			}
+		}
+		PvP3Power = power[0];
+		PvP5Power = power[1];
+		PvP8Power = power[2];
 	}
 	#endregion
 
@@ -258,6 +299,12 @@ public class UserData
 
 	public void SetPvPWin(PvPType pvpType, bool win)
 	{
+		if (win)
+			pvpWin[(int)pvpType]++;
+		else
+			pvpLose[(int)pvpType]++;
+		lastPvPDate = Util.Now();
+		ForceSaveToServer();
 	}
 
 	// 자산 변경은 모두 서버에 로그를 남긴다 (소모는 음수, AssetGainReason.Consume)

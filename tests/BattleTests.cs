@@ -26,11 +26,11 @@ public class BattleTests : GameTest
 	{
 		StartToGameScene();
 		int jewel = Data.GetAsset(AssetType.Jewel), items = ItemCount;
-		Player.Wait(20);
+		Player.Wait(30);
 		Game.SetPausePlayBattle(true);
 		Player.Wait(1);
 
-		Assert.True(Game.stage > 3);
+		Assert.True(Game.stage > 2);
 		Assert.True(Data.GetAsset(AssetType.Jewel) > jewel);
 		Assert.True(ItemCount > items);
 		Assert.True(Data.GetCharacterData(0).bonusAttackPower > 0);

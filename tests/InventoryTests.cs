@@ -102,7 +102,7 @@ public class InventoryTests : GameTest
 		Upgrade(roll => roll < 80f);
 		Assert.True(PopupUpgrade.Instance.upgradeSuccess);
 		Assert.Equal(2, hat.level);
-		Assert.Equal(1, User.inventoryList.FindAll(i => i.itemID != ItemID.None).Count);
+		Assert.Single(User.inventoryList.FindAll(i => i.itemID != ItemID.None));
 
 		Player.Command("click ItemSlot0 InventoryItemSlot.OnClickItem");
 		Player.Command("click Inventory.OnClickUpgrade");
