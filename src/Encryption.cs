@@ -7,8 +7,8 @@ using System.Text;
 /// </summary>
 public class Encryption
 {
-	static readonly byte[] key = Encoding.UTF8.GetBytes("minirpg.protocol.aes.key.32bytes");
-	static readonly byte[] iv = Encoding.UTF8.GetBytes("minirpg.iv.16byt");
+	static readonly byte[] key = Encoding.UTF8.GetBytes("rpg.game.protocol.aes.key.32byte");
+	static readonly byte[] iv = Encoding.UTF8.GetBytes("rpg.protocol.iv.");
 
 	public static string EncryptIt(string s)
 	{

@@ -34,7 +34,8 @@ public class UIManager : SingletonMono<UIManager>
 	public void Init()
 	{
 		UpdateAssetText();
-		PopupCharacter.Instance.Init(); Inventory.Instance.Init();
+		PopupCharacter.Instance.Init();
+		Inventory.Instance.Init();
 	}
 
 	// 클리어 보상을 보여주고, 슬롯의 캐릭터들에게 보너스 전투력을 준다

@@ -18,7 +18,7 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
-		dir = Path.Combine(Path.GetTempPath(), "minirpg-tests", Guid.NewGuid().ToString("N"));
+		dir = Path.Combine(Path.GetTempPath(), "rpg-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(dir, "prefs.json"));
 		server = GameServer.Start(0, Path.Combine(dir, "server.json"));

@@ -44,7 +44,7 @@ namespace UnityEngine
 	{
 		public static SystemLanguage systemLanguage => Settings.Enum("UNITY_SYSTEM_LANGUAGE", SystemLanguage.English);
 		public static RuntimePlatform platform => Settings.Enum("UNITY_PLATFORM", RuntimePlatform.LinuxPlayer);
-		public static string bundleIdentifier => Settings.Get("UNITY_BUNDLE_ID", "com.example.minirpg");
+		public static string bundleIdentifier => Settings.Get("UNITY_BUNDLE_ID", "com.example.rpg");
 		public static bool isPlaying => true;
 		public static int loadedLevel => Engine.loadedScene;
 		public static void LoadLevel(int index) => Engine.LoadScene(index);

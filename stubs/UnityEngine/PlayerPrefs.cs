@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): PlayerPrefs, kept in a JSON file (UNITY_PLAYERPREFS,
-// default ~/.minirpg/playerprefs.json) written on each change, so the values survive a restart.
+// default ~/.rpg-game/playerprefs.json) written on each change, so the values survive a restart.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +18,7 @@ namespace UnityEngine
 		static Store store;
 
 		static string FilePath => Settings.Get("UNITY_PLAYERPREFS",
-			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".minirpg", "playerprefs.json"));
+			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".rpg-game", "playerprefs.json"));
 
 		static Store S
 		{
