@@ -24,7 +24,6 @@ public static partial class GameScene
 	static void BuildManagers()
 	{
 		SceneBuilder.Add<GameManager>("GameManager");
-		SceneBuilder.Add<UnitManager>("UnitManager");
 		SceneBuilder.Add<BulletManager>("BulletManager").bulletContainer = SceneBuilder.Make("Battle/Bullets");
 		SceneBuilder.Add<EffectManager>("EffectManager").effectContainer = SceneBuilder.Make("Battle/Effects");
 		SceneBuilder.Add<CombatTextManager>("CombatTextManager");
