@@ -18,6 +18,8 @@ public class Global
 	public const int MAX_STAT_DATA = 10;
 	public const int MAX_SKILL_DATA = 5;
 	public const int MAX_HEART = 5;
+	// 하트 하나가 돌아오는 시간(초, 실제 시간)
+	public const int HEART_REGEN_TIME = 600;
 	public const int INVENTORY_COLUMN = 5;
 	public const int INVENTORY_BASE_ROW = 3;
 

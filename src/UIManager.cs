@@ -104,7 +104,17 @@ public class UIManager : SingletonMono<UIManager>
 		if (restart)
 			gm.DoRestart();
 		else
-			gm.DoRevive();
+			OnClickRevive();
+	}
+
+	// 부활 버튼: 하트를 GetNeedToRestartHeart개 쓰고 첫 스테이지부터 (하트가 없으면 버튼이 꺼져 있다)
+	public void OnClickRevive()
+	{
+		GameManager gm = SingletonMono<GameManager>.Instance;
+		if (gm.CanRevive() == false)
+			return;
+		Singleton<DataManager>.Instance.ConsumeAsset(AssetType.Heart, DataManager.GetNeedToRestartHeart());
+		gm.DoRevive();
 	}
 
 	static void SetText(GameObject parent, string path, string text)

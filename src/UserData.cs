@@ -253,9 +253,29 @@ public class UserData
 		if (!isAlly)
 			return;
 		UpdateStoreItemBuff(deltaTime);
+		UpdateHeart();
 		sumSaveTime += deltaTime;
 		if (needToSave && sumSaveTime >= SAVE_INTERVAL)
 			ForceSaveToServer();
+	}
+
+	// 하트는 HEART_REGEN_TIME초마다 하나씩 최대 개수까지 돌아온다 (게임을 끈 동안도).
+	// heartRegenDate는 마지막 하트가 돌아온 시각, 가득 찬 동안은 지금
+	void UpdateHeart()
+	{
+		int max = Singleton<DataManager>.Instance.GetMaxHeartCount();
+		float sec = Util.GetDiffSec(heartRegenDate);
+		int count = Mathf.Min(max - heart, (int)(sec / Global.HEART_REGEN_TIME));
+		if (count > 0)
+		{
+			heart += count;
+			SetNeedToSave();
+			SingletonMono<UIManager>.Instance.UpdateAssetText();
+		}
+		if (heart >= max || sec <= 0)
+			heartRegenDate = Util.Now();
+		else if (count > 0)
+			heartRegenDate = Util.Now(count * Global.HEART_REGEN_TIME - sec);
 	}
 
 	public int GetRestartStage()
@@ -380,8 +400,7 @@ public class UserData
 		bool speed = type >= StoreItemType.GameSpeedUp2Hour;
 		int hours = new[] { 2, 6, 12 }[(int)type % 3];
 		// 남은 시간 (없으면 0) + hours 뒤, Util.Now 형식
-		string FinishDate(string date) => DateTime.Now.AddSeconds(Mathf.Max(0f, -Util.GetDiffSec(date)) + hours * 3600)
-			.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+		string FinishDate(string date) => Util.Now(Mathf.Max(0f, -Util.GetDiffSec(date)) + hours * 3600);
 
 		StoreItem item = storeItemList.Find(i => (i.itemBuffType >= StoreItemType.GameSpeedUp2Hour) == speed);
 		if (item != null)

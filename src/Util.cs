@@ -12,9 +12,10 @@ public class Util
 		SingletonMono<PopupSystem>.Instance.Show(pt, description);
 	}
 
-	public static string Now()
+	// 지금 (addSec초 뒤)
+	public static string Now(float addSec = 0)
 	{
-		return DateTime.Now.ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
+		return DateTime.Now.AddSeconds(addSec).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
 	}
 
 	// date 이후 지난 시간(초), 날짜가 아니면 0

@@ -53,8 +53,28 @@ public class BattleTests : GameTest
 		Assert.Equal(restartStage, Game.stage);
 		Assert.Contains(Units, u => u.unitTeam == UnitTeam.Ally);
 
+		// 하트가 없으면 부활 버튼이 꺼져 있다
 		LoseBattle();
-		Player.Command("click GameManager.DoRevive");
+		Assert.False(GameObject.Find("UI Root/Popup/PopupGameOver/Popup/Revive").GetComponent<UIButton>().isEnabled);
+		Player.Command("click UIManager.OnClickRevive");
+		Assert.True(Game.isGameOver);
+	}
+
+	[Fact]
+	public void HeartsComeBackOverTimeUpToTheMaximumAndAReviveUsesOne()
+	{
+		StartToGameScene();
+		Assert.Equal(0, Data.GetAsset(AssetType.Heart));
+		Data.userData.heartRegenDate = Util.Now(-2.5f * Global.HEART_REGEN_TIME);
+		Player.Wait(1);
+		Assert.Equal("2", SingletonMono<UIManager>.Instance.heartText.text);
+		Data.userData.heartRegenDate = Util.Now(-100f * Global.HEART_REGEN_TIME);
+		Player.Wait(1);
+		Assert.Equal(Global.MAX_HEART, Data.GetAsset(AssetType.Heart));
+
+		LoseBattle();
+		Player.Command("click UIManager.OnClickRevive");
+		Assert.Equal(Global.MAX_HEART - 1, Data.GetAsset(AssetType.Heart));
 		Assert.Equal(1, Game.stage);
 		Assert.Equal(1, Data.userData.maxClearStage);
 	}
@@ -153,5 +173,6 @@ public class BattleTests : GameTest
 			Player.Wait(1);
 		Assert.False(Game.isGameOver);
 		Assert.Equal(1, Game.stage);
+		Assert.Equal(0, Data.GetAsset(AssetType.Heart));
 	}
 }
