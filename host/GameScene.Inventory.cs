@@ -13,11 +13,11 @@ public static partial class GameScene
 		const string view = "UI Root/InventoryView/";
 		Inventory inventory = SceneBuilder.Add<Inventory>(view);
 		SceneBuilder.Add<UIScrollView>(view);
-		inventory.btnEquip = Button(view + "Menu/Equip", Locale.Text("Equip"));
-		inventory.btnUpgrade = Button(view + "Menu/Upgrade", Locale.Text("Upgrade Item"));
-		inventory.btnExtract = Button(view + "Menu/Extract", Locale.Text("Extract Magic"));
-		inventory.btnDelete = Button(view + "Menu/Delete", Locale.Text("Delete"));
-		inventory.btnOpen = Button(view + "Menu/Open", Locale.Text("Open"));
+		inventory.btnEquip = Button(view + "Menu/Equip", "Equip");
+		inventory.btnUpgrade = Button(view + "Menu/Upgrade", "Upgrade Item");
+		inventory.btnExtract = Button(view + "Menu/Extract", "Extract Magic");
+		inventory.btnDelete = Button(view + "Menu/Delete", "Delete");
+		inventory.btnOpen = Button(view + "Menu/Open", "Open");
 		inventory.message = SceneBuilder.Label(view + "Message");
 
 		const string tip = "UI Root/ItemTooltip/Tooltip/";
@@ -39,9 +39,9 @@ public static partial class GameScene
 		SceneBuilder.Inactive(character);
 
 		const string upgrade = "UI Root/Popup/PopupUpgrade/";
-		SceneBuilder.Add<PopupUpgrade>(upgrade + "Popup").content = SceneBuilder.Label(upgrade + "Popup/Content");
-		Button(upgrade + "Popup/Upgrade", Locale.Text("Upgrade"));
 		SceneBuilder.Inactive(upgrade);
+		SceneBuilder.Add<PopupUpgrade>(upgrade + "Popup").content = SceneBuilder.Label(upgrade + "Popup/Content");
+		Button(upgrade + "Popup/Upgrade", "Upgrade");
 
 		const string doUpgrade = "UI Root/Popup/PopupDoUpgrade/";
 		PopupDoUpgrade popup = SceneBuilder.Add<PopupDoUpgrade>(doUpgrade + "Popup");

@@ -27,10 +27,11 @@ public static partial class GameScene
 		contact.send = SceneBuilder.Label(p + "Send/Label");
 		SceneBuilder.Inactive("UI Root/Popup/PopupContact");
 
+		// 꺼진 채로 만든다: 스크립트의 Awake는 처음 열릴 때 (씬 파일처럼 필드가 채워진 뒤)
 		const string c = "UI Root/Popup/PopupConfirm/Popup/";
-		SceneBuilder.Add<ConfirmPopup>("UI Root/Popup/PopupConfirm").message = SceneBuilder.Label(c + "Message");
-		SceneBuilder.Label(c + "Confirm/Label", Locale.Text("Confirm"));
-		SceneBuilder.Label(c + "Cancel/Label", Locale.Text("Cancel"));
 		SceneBuilder.Inactive("UI Root/Popup/PopupConfirm");
+		SceneBuilder.Add<ConfirmPopup>("UI Root/Popup/PopupConfirm").message = SceneBuilder.Label(c + "Message");
+		SceneBuilder.Label(c + "Confirm/Label", "Confirm");
+		SceneBuilder.Label(c + "Cancel/Label", "Cancel");
 	}
 }

@@ -18,12 +18,12 @@ public static partial class GameScene
 			item.pvpType = types[i];
 			item.message = message;
 			item.button = SceneBuilder.Add<UIButton>("UI Root/PvP/" + types[i] + "/Search");
-			item.buttonLabel = SceneBuilder.Label("UI Root/PvP/" + types[i] + "/Search/Label", Locale.Text("Search"));
+			item.buttonLabel = SceneBuilder.Label("UI Root/PvP/" + types[i] + "/Search/Label", "Search");
 		}
 		ui.portraitAlly = SceneBuilder.Add<Image>("UI Root/PvP/PortraitAlly");
 		ui.portraitOpponent = SceneBuilder.Add<Image>("UI Root/PvP/PortraitOpponent");
 		ui.opponentName = SceneBuilder.Label("UI Root/PvP/OpponentName");
-		ui.dailyQuest = SceneBuilder.Label("UI Root/DailyQuest", Locale.Text("Daily Quest")).gameObject;
+		ui.dailyQuest = SceneBuilder.Label("UI Root/DailyQuest", "Daily Quest").gameObject;
 
 		SceneBuilder.Make("UI Root/PvPResult/Back").SetActive(false);
 		SceneBuilder.Add<tk2dTextMesh>("UI Root/PvPResult/Popup3/Title");

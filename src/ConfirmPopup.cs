@@ -11,6 +11,12 @@ public class ConfirmPopup : SingletonMono<ConfirmPopup>
 	public UILabel message;
 	ConfirmPopupType type;
 
+	// "Cancel"은 번역이 없어 씬의 글 그대로
+	void Awake()
+	{
+		message.transform.parent.Find("Confirm").GetComponentInChildren<UILabel>().text = Locale.Text("Confirm");
+	}
+
 	// 종류에 맞는 글로 연다, 게임 종료를 묻는 동안은 전투를 멈춘다 (닫으면 GameManager가 재개)
 	public void Show(ConfirmPopupType type)
 	{

@@ -29,6 +29,10 @@ public class Inventory : SingletonMono<Inventory>
 			slot.SetItem(User.inventoryList[i]);
 			slots.Add(slot);
 		}
+		string[] texts = { "Equip", "Upgrade Item", "Extract Magic", "Delete", "Open" };
+		GameObject[] buttons = { btnEquip, btnUpgrade, btnExtract, btnDelete, btnOpen };
+		for (int i = 0; i < buttons.Length; i++)
+			buttons[i].GetComponentInChildren<UILabel>().text = Locale.Text(texts[i]);
 		ResetButtons();
 	}
 

@@ -15,6 +15,11 @@ public class PopupUpgrade : SingletonMono<PopupUpgrade>
 	InventoryItemSlot slot;
 	ItemInfo item;
 
+	void Awake()
+	{
+		transform.Find("Upgrade").GetComponentInChildren<UILabel>().text = Locale.Text("Upgrade");
+	}
+
 	static List<ItemInfo> Items { get { return Singleton<DataManager>.Instance.userData.inventoryList; } }
 
 	// 정수, 재료, 강화석과 각각 필요한 수

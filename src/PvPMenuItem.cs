@@ -13,6 +13,11 @@ public class PvPMenuItem : MonoBehaviour
 
 	int loadedImages;
 
+	void Start()
+	{
+		buttonLabel.text = Locale.Text("Search");
+	}
+
 	// 검색 버튼: 팀이 모자라면 안내만, 아니면 전투를 멈추고 서버에 상대를 찾는다
 	public void OnClickSearch()
 	{

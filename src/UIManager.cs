@@ -34,6 +34,7 @@ public class UIManager : SingletonMono<UIManager>
 	public void Init()
 	{
 		UpdateAssetText();
+		dailyQuest.GetComponent<UILabel>().text = Locale.Text("Daily Quest");
 		PopupCharacter.Instance.Init();
 		Inventory.Instance.Init();
 	}

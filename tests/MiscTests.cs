@@ -152,6 +152,9 @@ public class MiscTests : GameTest
 			StartToGameScene();
 			Player.Command("key Escape");
 			Assert.Equal("정말로 종료할까요?", ConfirmText());
+			// 씬의 글은 그 스크립트가 번역한다
+			Assert.Equal("확인", GameObject.Find("UI Root/Popup/PopupConfirm/Popup/Confirm/Label").GetComponent<UILabel>().text);
+			Assert.Equal("상대 찾기", UIManager.Instance.pvpItems[0].buttonLabel.text);
 			Assert.Equal("3 스테이지부터 다시 시작", string.Format(Locale.Text(DictStringType.Restart), 3));
 			Assert.Equal("No such text", Locale.Text("No such text"));
 			Player.Command("key Escape");
