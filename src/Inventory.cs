@@ -54,6 +54,9 @@ public class Inventory : SingletonMono<Inventory>
 	/// </summary>
 	public void SetSuitableItems()
 	{
+		// 닫히는 중인 캐릭터 팝업 (지금 캐릭터가 이미 없다)은 바로 끈다: 그 동안의 클릭은 닫힌 뒤처럼
+		if (PopupCharacter.Instance.IsOpen() && PopupCharacter.Instance.GetCurrentInventoryCharacter() == null)
+			GameObject.Find("/UI Root/Popup/PopupCharacter").SetActive(false);
 		for (int i = 0; i < slots.Count; i++)
 			if (!slots[i].IsEmpty() || User.inventoryList[i].itemID != ItemID.None)
 				slots[i].SetItem(User.inventoryList[i]);

@@ -226,7 +226,9 @@ public class UIManager : SingletonMono<UIManager>
 		{
 			TweenScale.Begin(popup, POPUP_CLOSE_TIME, Vector3.zero).animationCurve = animationCloseCurve;
 			yield return new WaitForSeconds(POPUP_CLOSE_TIME);
-			container.SetActive(false);
+			// 닫는 동안 다시 열렸으면 (열기 트윈이 뒤에 시작됐으면) 끄지 않는다
+			if (popup.GetComponent<TweenScale>().to == Vector3.zero)
+				container.SetActive(false);
 		}
 	}
 }

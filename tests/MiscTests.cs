@@ -115,6 +115,18 @@ public class MiscTests : GameTest
 	}
 
 	[Fact]
+	public void ConfirmShownAgainWhileTheLastOneClosesStaysOpen()
+	{
+		StartToGameScene();
+		UnityPurchasing.ProcessTestPurchase(Global.JEWEL100);
+		Player.Wait(0.1f);
+		Player.Command("click ConfirmPopup.OnClickConfirm");
+		UnityPurchasing.ProcessTestPurchase(Global.JEWEL100);
+		Player.Wait(1);
+		Assert.True(IsOpen("PopupConfirm"));
+	}
+
+	[Fact]
 	public void RewardedAdGivesItsRewardAndIsLogged()
 	{
 		StartToGameScene();
