@@ -66,7 +66,7 @@ namespace GooglePlayGames
 		{
 			Dictionary<string, long> best;
 			IScore[] result = user.authenticated && scores.TryGetValue(board, out best)
-				? best.OrderByDescending(kv => kv.Value).Select(kv => (IScore)new Score(kv.Key, kv.Value, board)).ToArray()
+				? best.OrderByDescending(kv => kv.Value).Select(kv => (IScore)new Score(kv.Key)).ToArray()
 				: new IScore[0];
 			callback(result);
 		}
@@ -124,9 +124,7 @@ namespace GooglePlayGames
 		class Score : IScore
 		{
 			public string userID { get; }
-			public long value { get; }
-			public string leaderboardID { get; }
-			public Score(string user, long value, string board) { userID = user; this.value = value; leaderboardID = board; }
+			public Score(string user) { userID = user; }
 		}
 	}
 }

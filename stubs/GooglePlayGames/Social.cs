@@ -16,8 +16,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface IScore
 	{
 		string userID { get; }
-		long value { get; }
-		string leaderboardID { get; }
 	}
 
 	public interface ISocialPlatform

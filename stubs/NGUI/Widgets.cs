@@ -12,21 +12,18 @@ public class UIRect : MonoBehaviour
 		public void Set(Transform t, float offset) { target = t; absolute = offset; }
 		// Anchors this side at localPos from the parent's position.
 		public void SetHorizontal(Transform parent, float localPos) => Set(parent, localPos);
-		public void SetVertical(Transform parent, float localPos) => Set(parent, localPos);
 	}
 
-	public AnchorPoint leftAnchor = new AnchorPoint(), rightAnchor = new AnchorPoint(),
-		bottomAnchor = new AnchorPoint(), topAnchor = new AnchorPoint();
+	public AnchorPoint leftAnchor = new AnchorPoint(), bottomAnchor = new AnchorPoint();
 }
 
 public class UIWidget : UIRect
 {
 	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-	public int width = 100, height = 100, depth;
+	public int width = 100, height = 100;
 	public Pivot pivot = Pivot.Center;
 	public Color color = Color.white;
-	public float alpha { get => color.a; set => color.a = value; }
 
 	// Where the pivot sits in the widget: (0,0) bottom-left .. (1,1) top-right.
 	public Vector2 pivotOffset
@@ -38,10 +35,9 @@ public class UIWidget : UIRect
 		}
 	}
 
-	public void SetAnchor(GameObject go) => SetAnchor(go ? go.transform : null);
 	public void SetAnchor(Transform t)
 	{
-		leftAnchor.Set(t, 0); rightAnchor.Set(t, 0); bottomAnchor.Set(t, 0); topAnchor.Set(t, 0);
+		leftAnchor.Set(t, 0); bottomAnchor.Set(t, 0);
 	}
 
 	// The left and bottom anchors place the widget's edges at their target's position plus the offset.
@@ -68,13 +64,12 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public enum Overflow { ShrinkContent, ResizeFreely }
 
 	string mText = "";
 	public string text { get => mText; set => mText = value ?? ""; }
 	public UIFont bitmapFont;
 	public Overflow overflowMethod = Overflow.ShrinkContent;
-	public int fontSize = 16;
 }
 
 public class UISprite : UIWidget
@@ -100,7 +95,6 @@ public class UIPopupList : MonoBehaviour
 	public List<string> items = new List<string>();
 	public string value;
 	public UIFont bitmapFont;
-	public int fontSize = 16;
 }
 
 // Typing sets value, and the label shows it.

@@ -45,8 +45,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage => Settings.Enum("UNITY_SYSTEM_LANGUAGE", SystemLanguage.English);
 		public static RuntimePlatform platform => Settings.Enum("UNITY_PLATFORM", RuntimePlatform.LinuxPlayer);
 		public static string bundleIdentifier => Settings.Get("UNITY_BUNDLE_ID", "com.example.rpg");
-		public static bool isPlaying => true;
-		public static int loadedLevel => Engine.loadedScene;
 		public static void LoadLevel(int index) => Engine.LoadScene(index);
 		public static AsyncOperation LoadLevelAsync(int index) => Engine.LoadSceneAsync(index);
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.quitRequested = true; }
@@ -79,7 +77,6 @@ namespace UnityEngine
 		static void Write(string tag, object message) =>
 			Console.WriteLine(tag + " " + (message?.ToString() ?? "Null").Replace("\r", "").Replace("\n", "\\n"));
 		public static void Log(object message) => Write("[Log]", message);
-		public static void Log(object message, Object context) => Write("[Log]", message);
 		public static void LogWarning(object message) => Write("[Warning]", message);
 		public static void LogError(object message) => Write("[Error]", message);
 		public static void LogException(Exception e) => Console.WriteLine("[Exception] " + e);

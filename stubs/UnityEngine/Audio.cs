@@ -5,10 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object
-	{
-		public float length { get; set; }
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -16,18 +13,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool mute;
 		bool playing;
-		double playStart;
-
-		// A clip that does not loop stops after its length.
-		public bool isPlaying => playing && clip && (loop || Time.now < playStart + clip.length);
 
 		public void Play()
 		{
 			if (!clip) return;
 			playing = true;
-			playStart = Time.now;
 			Record("play " + clip.name + (loop ? " (loop)" : "") + " volume " + volume);
 		}
 		public void Stop()
@@ -41,7 +32,6 @@ namespace UnityEngine
 		}
 		void Record(string what)
 		{
-			if (mute) what += " (muted)";
 			history.Add(what);
 			Console.WriteLine("[Audio] " + what);
 		}

@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Reflection;
 
 namespace UnityEngine
@@ -46,7 +45,7 @@ namespace UnityEngine
 		// One frame: Start, Update, coroutines, Invoke calls, LateUpdate, then the destroyed objects go.
 		public static void Step(float deltaTime)
 		{
-			Time.deltaTime = deltaTime * Time.timeScale;
+			Time.deltaTime = deltaTime;
 			Time.now += Time.deltaTime;
 			Time.frameCount++;
 			AdvanceLoad();
@@ -262,13 +261,9 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		static readonly Stopwatch clock = Stopwatch.StartNew();
 		internal static double now;
-		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
-		public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
-		internal static void Reset() { now = 0; deltaTime = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { now = 0; deltaTime = 0; frameCount = 0; }
 	}
 }

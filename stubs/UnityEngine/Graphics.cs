@@ -6,9 +6,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public int cullingMask = -1;
 
 		// The first enabled camera tagged or named MainCamera, else any enabled camera.
 		public static Camera main
@@ -69,7 +67,6 @@ namespace UnityEngine
 	public struct Keyframe
 	{
 		public float time, value, inTangent, outTangent;
-		public Keyframe(float time, float value) : this(time, value, 0, 0) { }
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{
 			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
@@ -84,15 +81,12 @@ namespace UnityEngine
 			this.keys = (Keyframe[])(keys ?? new Keyframe[0]).Clone();
 			Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time));
 		}
-		public int length => keys.Length;
 
 		public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
 		{
 			float s = t1 == t0 ? 0 : (v1 - v0) / (t1 - t0);
 			return new AnimationCurve(new Keyframe(t0, v0, 0, s), new Keyframe(t1, v1, s, 0));
 		}
-		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) =>
-			new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 
 		// Hermite between the two keys around t; before the first / after the last key, their value.
 		public float Evaluate(float t)

@@ -5,19 +5,16 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319,
+		Escape = 27,
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input
@@ -41,11 +38,9 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
 		public static bool GetMouseButton(int button) => held[button];
-		public static bool GetMouseButtonDown(int button) => down[button];
 		public static bool GetMouseButtonUp(int button) => up[button];
 		public static int touchCount => current.Length;
 		public static Touch GetTouch(int index) => current[index];
-		public static Touch[] touches => (Touch[])current.Clone();
 
 		internal static void EndFrame()
 		{

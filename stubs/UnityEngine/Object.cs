@@ -32,7 +32,6 @@ namespace UnityEngine
 			if (go) go.transform.root.gameObject.keep = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.objects.ToArray())
@@ -48,13 +47,6 @@ namespace UnityEngine
 		// A registered prefab runs its factory; a scene object (or a blank placeholder) is copied
 		// with its children and components (fields copied, references inside the copy remapped).
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			T copy = Instantiate(original);
-			GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
-			go?.transform.SetParent(parent, false);
-			return copy;
-		}
 		public static Object Instantiate(Object original)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");

@@ -21,7 +21,6 @@ namespace UnityEngine
 
 		public string url { get; }
 		public WWW(string url) : this(url, (byte[])null) { }
-		public WWW(string url, WWWForm form) : this(url, form.data) { }
 		public WWW(string url, byte[] postData)
 		{
 			this.url = url;
@@ -52,7 +51,6 @@ namespace UnityEngine
 
 		public bool isDone => request.IsCompleted;
 		public string error => isDone ? failure : null;
-		public byte[] bytes => isDone ? body : new byte[0];
 		public string text => isDone ? Encoding.UTF8.GetString(body) : "";
 		// A texture of the bytes (null on error).
 		public Texture2D texture
@@ -71,7 +69,6 @@ namespace UnityEngine
 	{
 		readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
 		// The fields, url-encoded (name=value&...).
 		public byte[] data
 		{

@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+	public enum ProductType { Consumable }
+	public enum PurchaseProcessingResult { Complete }
+	public enum InitializationFailureReason { NoProductsAvailable }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
 
 	public static class GooglePlay { public const string Name = "GooglePlay"; }
 	public static class MacAppStore { public const string Name = "MacAppStore"; }
@@ -76,7 +76,6 @@ namespace UnityEngine.Purchasing
 		readonly Dictionary<string, Product> byId = new Dictionary<string, Product>();
 		internal ProductCollection(IEnumerable<ProductDefinition> defs) { foreach (var d in defs) byId[d.id] = new Product(d); }
 		public Product WithID(string id) { Product p; return byId.TryGetValue(id, out p) ? p : null; }
-		public Product[] all { get { return new List<Product>(byId.Values).ToArray(); } }
 	}
 
 	public class PurchaseEventArgs
@@ -95,7 +94,6 @@ namespace UnityEngine.Purchasing
 
 	public interface IStoreController
 	{
-		ProductCollection products { get; }
 		void InitiatePurchase(string productId);
 	}
 

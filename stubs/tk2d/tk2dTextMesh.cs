@@ -5,5 +5,4 @@ public class tk2dTextMesh : MonoBehaviour
 {
 	string mText = "";
 	public string text { get => mText; set => mText = value ?? ""; }
-	public Color color = Color.white;
 }
