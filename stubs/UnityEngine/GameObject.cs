@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): GameObject, Component and LayerMask.
+// Stand-in for the Unity engine (UnityEngine): GameObject and Component.
 using System;
 using System.Collections.Generic;
 
