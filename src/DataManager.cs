@@ -626,7 +626,7 @@ public class DataManager : Singleton<DataManager> {
 		}
 		// 크리, 회피, 쿨타임감소, 레지스트
 		else if(ut == StatType.Cooltime || ut == StatType.Critical || ut == StatType.Evade || ut == StatType.Resist)
-			statValue = 1 - (statValue * 0.01f) + addCoolPercent;
+			statValue = 1 - ((statValue + addCoolPercent) * 0.01f);
 
 		return statValue;
 	}

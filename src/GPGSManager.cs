@@ -163,13 +163,13 @@ public class GPGSManager : SingletonMono<GPGSManager>
 			{
 				Social.LoadScores (sBoard, (IScore[] scores) =>
 					{
+						// A player not yet on the board starts from 0.
+						myScores[(int)bt] = score;
 						for (int i = 0; i < scores.Length; ++i) {
 							if (scores [i].userID == Social.localUser.id)
 							{
-								// Only set when the local user appears in the loaded page;
-								// otherwise the counter stays 0 and the next call loads again.
-								// With score 1 this stores 2.
-								myScores[(int)bt] = score + 1;
+								// The player's score on the board plus this report, e.g. 7 and 1 store 8.
+								myScores[(int)bt] = scores[i].value + score;
 								break;
 							}
 						}
@@ -207,52 +207,52 @@ public class GPGSManager : SingletonMono<GPGSManager>
 		string sName = string.Empty;
 
 		// Stage is read after it has been incremented, so stage 2 means the first stage was
-		// cleared; stages in between unlock nothing.
+		// cleared and stage 11 the tenth; stages in between unlock nothing.
 		if (SingletonMono<GameManager>.Instance.stage == 2)
 		{
 			sName = Global.achievement_first_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 10)
+		else if (SingletonMono<GameManager>.Instance.stage == 11)
 		{
 			sName = Global.achievement_10th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 50)
+		else if (SingletonMono<GameManager>.Instance.stage == 51)
 		{
 			sName = Global.achievement_50th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 100)
+		else if (SingletonMono<GameManager>.Instance.stage == 101)
 		{
 			sName = Global.achievement_100th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 500)
+		else if (SingletonMono<GameManager>.Instance.stage == 501)
 		{
 			sName = Global.achievement_500th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 1000)
+		else if (SingletonMono<GameManager>.Instance.stage == 1001)
 		{
 			sName = Global.achievement_1000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 2000)
+		else if (SingletonMono<GameManager>.Instance.stage == 2001)
 		{
 			sName = Global.achievement_2000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 3000)
+		else if (SingletonMono<GameManager>.Instance.stage == 3001)
 		{
 			sName = Global.achievement_3000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 4000)
+		else if (SingletonMono<GameManager>.Instance.stage == 4001)
 		{
 			sName = Global.achievement_4000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 5000)
+		else if (SingletonMono<GameManager>.Instance.stage == 5001)
 		{
 			sName = Global.achievement_5000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 6000)
+		else if (SingletonMono<GameManager>.Instance.stage == 6001)
 		{
 			sName = Global.achievement_6000th_stage_clear;
 		}
-		else if (SingletonMono<GameManager>.Instance.stage == 7000)
+		else if (SingletonMono<GameManager>.Instance.stage == 7001)
 		{
 			sName = Global.achievement_7000th_stage_clear;
 		}

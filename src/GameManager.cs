@@ -111,14 +111,15 @@ public class GameManager : SingletonMono<GameManager>
 	public void ClearStage()
 	{
 		// The battle-power bonus is granted only the first time a new max stage is cleared; jewels
-		// are shown either way.
+		// are shown either way, and DoIncreaseStage grants the same amount.
+		int bonusJewel = DataManager.GetBonusJewel(stage);
 		if (Singleton<DataManager>.Instance.userData.IsClearedNewMaxStage(stage))
 		{
-			SingletonMono<UIManager>.Instance.ShowClearBonus(DataManager.GetBonusBattlePower(stage), AssetType.Jewel, DataManager.GetBonusJewel(stage));
+			SingletonMono<UIManager>.Instance.ShowClearBonus(DataManager.GetBonusBattlePower(stage), AssetType.Jewel, bonusJewel);
 		}
 		else
 		{
-			SingletonMono<UIManager>.Instance.ShowClearBonus(0, AssetType.Jewel, DataManager.GetBonusJewel(stage));	
+			SingletonMono<UIManager>.Instance.ShowClearBonus(0, AssetType.Jewel, bonusJewel);	
 		}
 
 		// Saved as stage + 1 before DoIncreaseStage bumps the field itself.
@@ -129,7 +130,7 @@ public class GameManager : SingletonMono<GameManager>
 			SingletonMono<UIManager>.Instance.ShowEventPopup();
 		}
 
-		DoIncreaseStage();
+		DoIncreaseStage(bonusJewel);
 	}
 
 	public void GameOver()
@@ -205,7 +206,7 @@ public class GameManager : SingletonMono<GameManager>
 		SingletonMono<UIManager>.Instance.stageText.text = this.stage.ToString();
 	}
 
-	void DoIncreaseStage()
+	void DoIncreaseStage(int bonusJewel)
 	{
 		stage++;
 		SingletonMono<UIManager>.Instance.stageText.text = stage.ToString();
@@ -216,8 +217,8 @@ public class GameManager : SingletonMono<GameManager>
             SingletonMono<GPGSManager>.Instance.UpdateAchievements();
         }
 
-		// The jewel bonus uses the already-incremented stage, i.e. the next stage's value.
-		Singleton<DataManager>.Instance.IncreaseAsset(AssetType.Jewel, DataManager.GetBonusJewel(stage), AssetGainReason.StageClear);
+		// The jewel bonus is the one the clear bonus popup showed for the cleared stage.
+		Singleton<DataManager>.Instance.IncreaseAsset(AssetType.Jewel, bonusJewel, AssetGainReason.StageClear);
 	}
 
 	public bool IsPauseBattle()
@@ -256,7 +257,7 @@ public class GameManager : SingletonMono<GameManager>
 
 	public int GetMaxClearedStage()
 	{
-		return stage;
+		return Singleton<DataManager>.Instance.userData.maxClearStage;
 	}
 
 	public void GameQuitPopup()

@@ -424,9 +424,8 @@ public class ItemInfo
 			return false;
 		}
 
-		// Non-stacking items compare count, not level, against maxUpgradeLevel; count stays 1 for
-		// catalog equipment.
-		if (count + addCount >= maxUpgradeLevel)
+		// Non-stacking items compare level, which doubles as their count, against maxUpgradeLevel.
+		if (level + addCount >= maxUpgradeLevel)
 			return true;
 
 		return false;

@@ -45,7 +45,7 @@ public class Locale
 
         dict.Add("Duran", new string[] { "듀란" , "デュラン" });
         dict.Add("Klein", new string[] { "클레인" , "クレイン" });
-        dict.Add("Kaishu", new string[] { "카이슈" , "カイ" });
+        dict.Add("Kaishu", new string[] { "카이슈" , "カイシュ" });
         dict.Add("Margar", new string[] { "마르가르" , "マルガル" });
         dict.Add("Leucine", new string[] { "루신" , "ルーシン" });
         dict.Add("Eascal", new string[] { "애스칼" , "アッシュカール" });
@@ -136,7 +136,7 @@ public class Locale
         dict.Add("Revival:", new string[] { "부활:","復活:"});
 
         dict.Add("Stat", new string[] { "스텟","ステータス"});
-        dict.Add("Skill", new string[] { "스킬" ,"スキ"});
+        dict.Add("Skill", new string[] { "스킬" ,"スキル"});
         dict.Add("Inventory", new string[] { "인벤토리","インベントリ"});
         dict.Add("PvP", new string[] { "PvP","PvP"});
         // The key contains a line break, so callers must pass "Free\r\nCharge" exactly to get a

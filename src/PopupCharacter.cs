@@ -54,7 +54,7 @@ public class PopupCharacter : SingletonMono<PopupCharacter>
 	
 	public bool IsOpen()
 	{
-		return popupCharacter.activeSelf;
+		return popupCharacter.transform.Find("Popup").gameObject.activeInHierarchy;
 	}
 
 	/// <summary>

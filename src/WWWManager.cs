@@ -175,12 +175,14 @@ public class WWWManager : SingletonMono<WWWManager> {
 		
 		if(www.error != null) {
 			Debug.Log("error");
+			Util.ShowPopup(SystemPopupType.ConnectError, string.Empty);
 		} else {
 			JsonData json = JsonMapper.ToObject(www.text);
             if(json.Count > 0) {
 				JsonToUserData(json, DataManager.Instance.userData);               				
 			} else {
 				Debug.Log("coLoadGameData() Error!! www.text:" + www.text);
+				Util.ShowPopup(SystemPopupType.ConnectError, string.Empty);
 			}
 		}		
 	}
@@ -234,8 +236,9 @@ public class WWWManager : SingletonMono<WWWManager> {
     IEnumerator coLoadImage(string url, bool isAlly) {
         WWW www = new WWW(url);
         yield return www;
-        if (www.texture != null) {                     
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, 96, 96), Vector2.zero);
+        Texture2D texture = www.texture;
+        if (texture != null) {                     
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, 96, 96), Vector2.zero);
             if (sprite != null) {
                 if (isAlly) {
                     UIManager.Instance.portraitAlly.sprite = sprite;
@@ -388,6 +391,10 @@ public class WWWManager : SingletonMono<WWWManager> {
 		WWW www = new WWW(DataManager.URL, rawData);
 		yield return www;
 
+        // 실패하면 저장할 변경으로 남겨 다음 주기 저장에서 다시 보낸다
+        if (www.error != null) {
+            DataManager.Instance.userData.SetNeedToSave();
+        }
         ieSaveGameData = null;		
 	}
 	
@@ -472,6 +479,9 @@ public class WWWManager : SingletonMono<WWWManager> {
         WWW www = new WWW(DataManager.URL, rawData);
         yield return www;
 
+        if (www.error != null) {
+            yield break;
+        }
         JsonData json = JsonMapper.ToObject(www.text);
         if (json.Count > 0) {
             item.itemNo = int.Parse(ToData(json["No"].ToString()));

@@ -35,6 +35,15 @@ public class BattleTests : GameTest
 		Assert.True(ItemCount > items);
 		Assert.True(Data.GetCharacterData(0).bonusAttackPower > 0);
 		Assert.Equal(Game.stage.ToString(), server.GetUser(Data.userData.userID)["CurrentStage"]);
+
+		// 주는 보석은 클리어 보상에 보인 그 수다 (800 스테이지: 1..9개)
+		Game.SetStage(800);
+		for (int i = 0; i < 5; i++)
+		{
+			jewel = Data.GetAsset(AssetType.Jewel);
+			Game.ClearStage();
+			Assert.Contains("Jewel +" + (Data.GetAsset(AssetType.Jewel) - jewel) + "\n", SingletonMono<UIManager>.Instance.clearBonusText.text + "\n");
+		}
 	}
 
 	[Fact]

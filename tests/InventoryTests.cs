@@ -34,7 +34,7 @@ public class InventoryTests : GameTest
 	[Fact]
 	public void EquippedItemChangesTheUnitWhenThePopupCloses()
 	{
-		Start(Item(ItemID.LightRobe1));
+		Start(Item(ItemID.LightRobe1), Item(ItemID.LightShoes1));
 		Player.Command("click PopupCharacter.Open");
 		CharacterData data = PopupCharacter.Instance.GetCurrentCharacterData();
 		Unit unit = data.allocatedUnit;
@@ -45,10 +45,14 @@ public class InventoryTests : GameTest
 		Assert.Equal(ItemID.LightRobe1, data.itemInfo[(int)EquipmentType.Chest].itemID);
 		Assert.Equal(ItemID.None, User.inventoryList[0].itemID);
 		Assert.Equal(defence, unit.GetDefence(false));
+		Player.Command("click ItemSlot1 InventoryItemSlot.OnClickItem");
+		Player.Command("click Inventory.OnClickEquip");
 
 		Player.Command("click PopupCharacter.Close");
 		// Normal, level 1, factor 0.5, value 10: 1 * 3 * 0.5 * 10 = 15 (Melee units use defence)
 		Assert.Equal(defence + 15, unit.GetDefence(false));
+		// Evade 0.1% at level 1 and 1 * 3 * 0.5 = 2% from the shoes: the hit rate is 1 - 2.1%
+		Assert.Equal(0.979f, unit.evadeRate, 4);
 	}
 
 	[Fact]
@@ -60,6 +64,10 @@ public class InventoryTests : GameTest
 		List<CharacterData> owned = Singleton<DataManager>.Instance.GetPurchasedCharacterList();
 		Assert.Equal(3, owned.Count);
 
+		// 씬 파일에서처럼 팝업의 뿌리는 켜져 있고 그 Popup만 꺼져 있어도 열린다
+		GameObject root = GameObject.Find("/UI Root/Popup/PopupCharacter");
+		root.transform.Find("Popup").gameObject.SetActive(false);
+		root.SetActive(true);
 		Player.Command("click PopupCharacter.Open");
 		foreach (var (command, index) in new[] { ("click PopupCharacter.OnClickPrevCharacter", 0),
 			("click PopupCharacter.OnClickNextCharacter", 1), ("swipe left", 2), ("swipe left", 2),

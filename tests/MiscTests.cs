@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -112,6 +113,16 @@ public class MiscTests : GameTest
 		UnityPurchasing.ProcessTestPurchase(Global.AUTO1);
 		Player.Wait(0.1f);
 		Assert.True(Data.IsAutoRestart());
+
+		// 서버에 닿지 못한 버프는 번호 없이 남고, 그 응답을 읽다가 예외가 나지 않는다
+		server.Stop();
+		TextWriter stdout = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { UnityPurchasing.ProcessTestPurchase(Global.SPEED1); Player.Wait(0.1f); }
+		finally { Console.SetOut(stdout); }
+		Assert.Equal(0, items[1].itemNo);
+		Assert.DoesNotContain("[Exception]", output.ToString());
 	}
 
 	[Fact]
@@ -139,9 +150,17 @@ public class MiscTests : GameTest
 	}
 
 	[Fact]
-	public void AfterLogoutTheGameShowsTheLoginRequiredPopup()
+	public void StageClearsCountOnFromTheBoardScoreAndAfterLogoutTheLoginRequiredPopupShows()
 	{
-		StartToGameScene();
+		// 보드에 이미 7이 있으면 클리어마다 그 뒤로 센다
+		StartGame();
+		Player.Wait(1);
+		Social.ReportScore(7, Global.leaderboard_stage_clear_ranking2, null);
+		Player.Wait(9);
+		GameManager.Instance.SetPausePlayBattle(true);
+		GameManager.Instance.ClearStage();
+		Social.LoadScores(Global.leaderboard_stage_clear_ranking2, scores => Assert.Equal(7 + GameManager.Instance.stage - 1, scores[0].value));
+
 		Assert.True(GPGSManager.Instance.IsLogon());
 		Player.Command("click GPGSManager.DoLogout");
 		Player.Command("click GPGSManager.ShowLeaderboardUI");

@@ -99,6 +99,16 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
+	public void FailedLoadShowsTheConnectError()
+	{
+		StartGame();
+		Player.Wait(1);
+		server.Stop();
+		Player.Wait(3);
+		Assert.Contains("Connect to server failed.", Player.Screen());
+	}
+
+	[Fact]
 	public void GiftIsGivenOnce()
 	{
 		server.NewUserGift = 100;

@@ -66,7 +66,7 @@ namespace GooglePlayGames
 		{
 			Dictionary<string, long> best;
 			IScore[] result = user.authenticated && scores.TryGetValue(board, out best)
-				? best.OrderByDescending(kv => kv.Value).Select(kv => (IScore)new Score(kv.Key)).ToArray()
+				? best.OrderByDescending(kv => kv.Value).Select(kv => (IScore)new Score(kv.Key, kv.Value)).ToArray()
 				: new IScore[0];
 			callback(result);
 		}
@@ -124,7 +124,8 @@ namespace GooglePlayGames
 		class Score : IScore
 		{
 			public string userID { get; }
-			public Score(string user) { userID = user; }
+			public long value { get; }
+			public Score(string user, long score) { userID = user; value = score; }
 		}
 	}
 }

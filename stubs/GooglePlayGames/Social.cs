@@ -16,6 +16,7 @@ namespace UnityEngine.SocialPlatforms
 	public interface IScore
 	{
 		string userID { get; }
+		long value { get; }
 	}
 
 	public interface ISocialPlatform
