@@ -776,11 +776,11 @@ public class DataManager : Singleton<DataManager> {
 
 	public string GetUserName()
 	{
-		string userID = GPGSManager.Instance.GetName();
+		string userName = GPGSManager.Instance.GetName();
 		if(SystemInfo.deviceType == DeviceType.Desktop)
-			userID = "hello";
+			userName = "hello";
 
-		return userID;
+		return userName;
 	}
 
 	// 매칭을 위해 슬롯 상황을 체크

@@ -72,8 +72,8 @@ public class PopupCharacter : SingletonMono<PopupCharacter>
 		ItemTooltip.Instance.DisapearTooltip();
 		inventoryCharacterList.Clear();
 
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupCharacter/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Open, true);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupCharacter/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Open, true);
 
 		// 보유중인 캐릭터 목록을 갱신한다
 		Util.DestroyChild(characterContainer, false);
@@ -264,7 +264,7 @@ public class PopupCharacter : SingletonMono<PopupCharacter>
 
 		DeviceManager.wipeEvent -= DeviceManager_wipeEvent;
 
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupCharacter/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Close, true);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupCharacter/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Close, true);
 	}
 }

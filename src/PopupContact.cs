@@ -81,14 +81,14 @@ public class PopupContact : SingletonMono<PopupContact> {
 	/// </summary>
 	void SetPopupMeneLayerUI()
 	{
-		GameObject popupObject = GameObject.Find("UI Root/Popup/PopupMenu/Popup").gameObject;
-        Util.SetLayer(popupObject.transform.parent, LayerType.UI);
+		GameObject menuPopup = GameObject.Find("UI Root/Popup/PopupMenu/Popup").gameObject;
+        Util.SetLayer(menuPopup.transform.parent, LayerType.UI);
 	}
 	
 	void SetPopupMeneLayerPopup()
 	{
-		GameObject popupObject = GameObject.Find("UI Root/Popup/PopupMenu/Popup").gameObject;
-        Util.SetLayer(popupObject.transform.parent, LayerType.Popup);
+		GameObject menuPopup = GameObject.Find("UI Root/Popup/PopupMenu/Popup").gameObject;
+        Util.SetLayer(menuPopup.transform.parent, LayerType.Popup);
 	}
 
 	/// <summary>
@@ -140,8 +140,8 @@ public class PopupContact : SingletonMono<PopupContact> {
 		
 		popupSprite.MakePixelPerfect();
 		
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupContact/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Open, 0f);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupContact/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Open, 0f);
 		
         Util.SetLayer(transform, LayerType.Popup);
         
@@ -152,8 +152,8 @@ public class PopupContact : SingletonMono<PopupContact> {
 	{
 		isShow = false;
 		
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupContact/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Close, 0f);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupContact/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Close, 0f);
 		// Puts the menu back on the popup layer one second later, once the close animation has had
 		// time.
 		Invoke("SetPopupMeneLayerPopup", 1f);

@@ -73,16 +73,16 @@ public class PopupDoUpgrade : SingletonMono<PopupDoUpgrade>
 		progress.value = 0f;
 		sumtime = 0f;
 
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupDoUpgrade/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Open, 0f);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupDoUpgrade/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Open, 0f);
 	}
 
 	public void OnClickClose()
 	{
 		isOpen = false;
 
-		GameObject obj = GameObject.Find("/UI Root/Popup/PopupDoUpgrade/Popup");
-		UIManager.Instance.PopupAnimation(obj, PopupAnimationType.Close, 0f);
+		GameObject popup = GameObject.Find("/UI Root/Popup/PopupDoUpgrade/Popup");
+		UIManager.Instance.PopupAnimation(popup, PopupAnimationType.Close, 0f);
 		// Refreshes the inventory only after the player dismisses the result.
 		Inventory.Instance.SetItemUpgrade();
 	}

@@ -52,7 +52,7 @@ public class Skill
 	/// In PvP, both sides route through DataManager with the isAlly flag; in stages, enemy skills
 	/// simply reset their cooldown without any DataManager call.
 	/// </summary>
-	public void UseKill(Unit unit, Skill skill, bool isAlly = true)
+	public void UseSkill(Unit unit, Skill skill, bool isAlly = true)
 	{
 		if (SingletonMono<GameManager>.Instance.isPvPMode)
 		{

@@ -413,8 +413,8 @@ public class SkillManager : SingletonMono<SkillManager>
             4 스킬 사용 (스테이지 61~80)
             5 스킬 사용 (스테이지 81~99)
              */
-            int num = Mathf.Clamp(Mathf.CeilToInt(SingletonMono<GameManager>.Instance.stage / 20f), 1, skillList.Count);
-            skillList = skillList.GetRange(0, num);
+            int skillCount = Mathf.Clamp(Mathf.CeilToInt(SingletonMono<GameManager>.Instance.stage / 20f), 1, skillList.Count);
+            skillList = skillList.GetRange(0, skillCount);
         }
 
         return skillList;

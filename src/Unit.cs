@@ -137,7 +137,7 @@ public class Unit : MonoBehaviour
 		}
 		Debug.Log(name + " casts " + skill.skillType);
 		SingletonMono<BulletManager>.Instance.CreateBullet(bi);
-		skill.UseKill(this, skill, isAlly);
+		skill.UseSkill(this, skill, isAlly);
 	}
 
 	/// <summary>

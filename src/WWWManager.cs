@@ -35,11 +35,11 @@ public class WWWManager : SingletonMono<WWWManager> {
 	System.Collections.IEnumerator ieSaveGameData;
 	
 	// UrlEncoding 대신 Encyption으로 변경
-	void AddField(WWWForm form, string str1, string str2) {
+	void AddField(WWWForm form, string fieldName, string value) {
 		if(applyEncrypt) {
-			str2 = Encryption.EncryptIt("M" + str2);
+			value = Encryption.EncryptIt("M" + value);
         }
-		form.AddField(str1, str2);
+		form.AddField(fieldName, value);
 	}
 
     string ToData(string data) {
