@@ -575,7 +575,7 @@ public class DataManager : Singleton<DataManager> {
 					continue;
 
 				if(sai.increaseType == IncreaseType.StatPercent)
-					additionalStat += ((float)statValue * it.GetFactorValue(sai.statFactor) * 0.01f);
+					additionalStat += (statValue * it.GetFactorValue(sai.statFactor) * 0.01f);
 				else
 					additionalStat += it.GetFactorIntValue(sai.statFactor, sai.statValue);
 			}
@@ -694,7 +694,7 @@ public class DataManager : Singleton<DataManager> {
 		if(at == AssetType.GOLD) {
 			// Gold is rounded up, so 15 gold is worth 2 jewels. Other assets are multiplied: 2
 			// hearts give 200.
-			int returnValue = Mathf.CeilToInt((float)amount / (float)DataManager.goldPerJewel);
+			int returnValue = Mathf.CeilToInt((float)amount / DataManager.goldPerJewel);
 			return returnValue;
 		}
 		else {

@@ -260,7 +260,7 @@ public class GPGSManager : SingletonMono<GPGSManager>
 		if (sName != string.Empty)
 		{
 			// 100 percent marks the achievement fully unlocked.
-			Social.ReportProgress (sName, (double)100, (bool success) => {	});
+			Social.ReportProgress (sName, 100, (bool success) => {	});
 		}
 	}
 

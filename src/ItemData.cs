@@ -332,7 +332,7 @@ public class ItemInfo
 		// Stat value grows linearly with level. Example: a Rare item at level 2 with factor 0.5
 		// gives 2 * 5 * 0.5 = 5. Percentage stats call this with value 1, so their result is the
 		// factor term alone.
-		return (float)(level * levelFactor * factor * value);
+		return level * levelFactor * factor * value;
 	}
 	
 	public float GetFactorValue(float factor, bool increaseLevel, int value = 1)
@@ -361,7 +361,7 @@ public class ItemInfo
 		// Same formula as the overload above, but evaluated at level + 1 so a tooltip can preview
 		// the stat after one upgrade. The increaseLevel flag only picks this overload; its value
 		// is never read, so passing false still previews the next level.
-		return (float)((level + 1) * levelFactor * factor * value);
+		return (level + 1) * levelFactor * factor * value;
 	}
 	
 	public int GetFactorIntValue(float factor, int value)
