@@ -694,12 +694,10 @@ public class DataManager : Singleton<DataManager> {
 		if(at == AssetType.GOLD) {
 			// Gold is rounded up, so 15 gold is worth 2 jewels. Other assets are multiplied: 2
 			// hearts give 200.
-			int returnValue = Mathf.CeilToInt((float)amount / DataManager.goldPerJewel);
-			return returnValue;
+			return Mathf.CeilToInt((float)amount / DataManager.goldPerJewel);
 		}
 		else {
-			int returnValue = ((amount * DataManager.heartPerJewel));
-			return returnValue;
+			return amount * DataManager.heartPerJewel;
 		}
 	}
 

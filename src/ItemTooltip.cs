@@ -132,7 +132,6 @@ public class ItemTooltip : SingletonMono<ItemTooltip>
 	//--------------------------------
 	private void SetTooltipPos(Vector3 pos, float offsetFactor)
 	{
-		Vector3 orgPos = pos;
 		TooltipDirection dir = TooltipDirection.Left;
 
 		// Slots left of -13.5 get a tooltip to their right, slots right of -11.7 one to their

@@ -186,8 +186,6 @@ public class PopupCharacter : SingletonMono<PopupCharacter>
 
 		for (int i = 0; i < inventoryCharacterList.Count; i++)
 		{
-			InventoryCharacter inventoryCharacter = inventoryCharacterList[i];
-
 			if (i == selectedIndex)
 			{
 				if (i > 0)

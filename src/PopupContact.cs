@@ -55,24 +55,21 @@ public class PopupContact : SingletonMono<PopupContact> {
 		
 		if(pr != null)
 		{
-			UILabel temp = pr.GetComponent<UILabel>();
-			temp.overflowMethod = UILabel.Overflow.ResizeFreely;
+			pr.GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ResizeFreely;
 		}
 		
 		pr = popupObject.transform.Find("Drop-down List/1");
 		
 		if(pr != null)
 		{
-			UILabel temp = pr.GetComponent<UILabel>();
-			temp.overflowMethod = UILabel.Overflow.ResizeFreely;
+			pr.GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ResizeFreely;
 		}
 		
 		pr = popupObject.transform.Find("Drop-down List/2");
 		
 		if(pr != null)
 		{
-			UILabel temp = pr.GetComponent<UILabel>();
-			temp.overflowMethod = UILabel.Overflow.ResizeFreely;
+			pr.GetComponent<UILabel>().overflowMethod = UILabel.Overflow.ResizeFreely;
 		}
 	}
 	
