@@ -16,8 +16,11 @@ public class BattleTests : GameTest
 	{
 		Game.SetStage(500);
 		SingletonMono<UnitManager>.Instance.DoRestart();
-		Player.Wait(8);
+		// 전멸을 기다리고 (보통 4~6초), 팝업은 그 3초 뒤에 뜬다 (coGameOver)
+		for (int frames = 0; frames < 30 * 30 && !Game.isGameOver; frames++)
+			Player.Wait(Player.FRAME);
 		Assert.True(Game.isGameOver);
+		Player.Wait(3);
 		Assert.True(GameObject.Find("UI Root/Popup/PopupGameOver").activeSelf);
 	}
 
